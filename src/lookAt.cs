@@ -1,0 +1,17 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using UnityEngine.EventSystems;
+public class lookAt : MonoBehaviour
+{
+    public Transform target;
+    void Start()
+    {
+        // Faces the target on a 0.005 s timer rather than once per frame.
+        InvokeRepeating("camera1", 0f, 0.005f);
+    }
+    void camera1()
+    {
+        transform.LookAt(target);
+    }
+}
