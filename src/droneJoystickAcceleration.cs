@@ -103,7 +103,7 @@ public class droneJoystickAcceleration : MonoBehaviour, IPointerDownHandler, IDr
     {
         if (inputVector.z != 0)
         {
-            return inputVector.x;
+            return inputVector.z;
         }
         else
         {
@@ -190,6 +190,7 @@ public class droneJoystickAcceleration : MonoBehaviour, IPointerDownHandler, IDr
     }
     public void reloadBatt()
     {
+        rendu = 0;
     }
     public void ShowAd()
     {

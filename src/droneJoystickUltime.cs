@@ -87,7 +87,7 @@ public class droneJoystickUltime : MonoBehaviour, IPointerDownHandler, IDragHand
 
         if (inputVector.z != 0)
         {
-            return inputVector.x;
+            return inputVector.z;
         }
         else
         {
