@@ -93,11 +93,7 @@ namespace UnityEngine
 			}
 		}
 
-		static float Degrees(float radians)
-		{
-			float d = radians * 180f / MathF.PI % 360f;
-			return d < 0 ? d + 360f : d;
-		}
+		static float Degrees(float radians) => (radians * 180f / MathF.PI % 360f + 360f) % 360f;
 	}
 
 	public static class Mathf
