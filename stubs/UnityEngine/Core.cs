@@ -249,9 +249,8 @@ namespace UnityEngine
 				next.due += next.rate;
 				Call(next.owner, next.method);
 			}
-			foreach (Timer t in timers.Where(t => t.routine != null && t.due <= end).ToArray())
-				if (timers.Contains(t) && Active(t.owner))
-					Resume(t);
+			foreach (Timer t in timers.Where(t => t.routine != null && t.due <= end && Active(t.owner)).ToArray())
+				Resume(t);
 			Broadcast("Update");
 			GUI.boxes.Clear();
 			Broadcast("OnGUI");
