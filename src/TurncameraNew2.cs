@@ -23,7 +23,7 @@ public class TurncameraNew2 : MonoBehaviour {
 			if (!EventSystem.current.IsPointerOverGameObject (fingerId) && Input.touchCount == 1) {
 				// Uses the finger's world position rather than its movement, so the turn depends
 				// on where the finger rests.
-				pos = Camera.main.ScreenToWorldPoint(new Vector3(Input.GetTouch(0).position.x,Input.GetTouch(0).position.y,0));
+				pos = Camera.main.ScreenToWorldPoint(new Vector3(Input.GetTouch(0).position.x,Input.GetTouch(0).position.y,Camera.main.nearClipPlane));
 				
 				Touch t = Input.GetTouch (0);
 				if (t.phase == TouchPhase.Moved) {

@@ -178,6 +178,7 @@ public class droneJoystickAcceleration : MonoBehaviour, IPointerDownHandler, IDr
         else
         {
             enROUTE = true;
+            battTxt.SetActive(false);
         }
         if (enROUTE == true)
         {

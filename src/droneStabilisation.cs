@@ -6,9 +6,8 @@ public class droneStabilisation : MonoBehaviour
         void FixedUpdate()
         {
 
-         // This vector's length is y + 1, so the righting torque grows with height and vanishes at
-         // y = -1.
-         Vector3 normalDirection = new Vector3(0 , transform.position.y + 1 , 0);
+         // Straight up, so the righting torque is the same at every height.
+         Vector3 normalDirection = new Vector3(0 , 1 , 0);
          float angleBetween = Vector3.Angle(transform.forward, normalDirection);
          Vector3 torqueToPerform = Vector3.Cross(transform.up, normalDirection);
          

@@ -26,11 +26,12 @@ public class g2 : MonoBehaviour
             }
         }
 
-        // Searches every object in the scene each physics step, leaving out the planet itself.
+        // Searches every object in the scene each physics step, leaving out the planet itself and
+        // the listed objects, which were pulled above.
         GameObject[] m_objects = FindObjectsOfType<GameObject>();
         foreach (GameObject item in m_objects)
         {
-            if (item.GetComponent<Rigidbody>() && item != planet)
+            if (item.GetComponent<Rigidbody>() && item != planet && !objects.Contains(item))
             {
                 item.GetComponent<Rigidbody>().AddForce((planet.transform.position - item.transform.position) * gravitationalPull);
             }

@@ -230,6 +230,7 @@ public class FlightTests : TestBase
 		var s = Make<droneStabilisation>();
 		var body = s.gameObject.AddComponent<Rigidbody>();
 		s.transform.eulerAngles = new Vector3(0, 0, 90);
+		s.transform.position = new Vector3(0, -3, 0); // the same torque at any height
 		Engine.Step(0.02f);
 		Near(new Vector3(0, 0, -0.1f), body.angularVelocity);
 	}
@@ -306,6 +307,7 @@ public class FlightTests : TestBase
 		(g.planet, g.objects, g.gravitationalPull) = (new GameObject("planet"), new List<GameObject>(), 0.5f);
 		var near = Make<Rigidbody>("near");
 		near.transform.position = new Vector3(10, 0, 0);
+		g.objects.Add(near.gameObject); // a listed body is pulled once, as the others are
 		var far = Make<Rigidbody>("far");
 		far.transform.position = new Vector3(0, -20, 0);
 		Engine.Step(0.02f);

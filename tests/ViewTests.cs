@@ -86,11 +86,11 @@ public class ViewTests : TestBase
 	{
 		var main = Make<Camera>("main camera");
 		main.gameObject.tag = "MainCamera";
-		main.transform.position = new Vector3(1000, 0, 0);
+		(main.transform.position, main.nearClipPlane) = (new Vector3(1000, 0, 0), 1000);
 		var t = Wire(Make<TurncameraNew2>());
-		Input.touches = new[] { new Touch { phase = TouchPhase.Moved, position = new Vector2(400, 300) } };
-		Engine.Step(0.02f); // two turns of 1000 x 0.0001 degrees
-		Near(new Vector3(0.2f, 0, 0), t.obj1.eulerAngles);
+		Input.touches = new[] { new Touch { phase = TouchPhase.Moved, position = new Vector2(700, 300) } };
+		Engine.Step(0.02f); // two turns of (1000 + 577, the finger's offset at the near plane) x 0.0001 degrees
+		Near(new Vector3(0.3155f, 0, 0), t.obj1.eulerAngles);
 	}
 
 	[Fact]

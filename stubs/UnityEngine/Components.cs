@@ -51,6 +51,7 @@ namespace UnityEngine
 	{
 		public bool orthographic;
 		public float orthographicSize;
+		public float nearClipPlane = 0.3f;
 		public bool layerCullSpherical;
 		public float[] layerCullDistances;
 
