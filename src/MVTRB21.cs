@@ -12,7 +12,7 @@ public class MVTRB21 : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IP
         // Start is called before the first frame update
         void Start()
         {
-        InvokeRepeating("sksskjo", 0f, 0.012f);
+        InvokeRepeating("moveWhilePressed", 0f, 0.012f);
         }
         public void OnPointerDown(PointerEventData eventData)
         {
@@ -37,7 +37,7 @@ public class MVTRB21 : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IP
         {
             Pressed = false;
         }
-        void sksskjo()
+        void moveWhilePressed()
         {
             if (Pressed)
             {

@@ -12,10 +12,10 @@ public class SmoothFollowCS : MonoBehaviour {
 	void Start () {
 		// Follows on a fixed 0.012 s repeat rather than per frame. The damping below is still
 		// scaled by Time.deltaTime.
-		InvokeRepeating ("TRRRX", 0, 0.012f);
+		InvokeRepeating ("follow", 0, 0.012f);
 	}
 
-	void TRRRX () {
+	void follow () {
 
 		// Early out if we don't have a target
 		if (!target)

@@ -11,10 +11,10 @@ public class TurnCameraCS : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		InvokeRepeating ("UHV", 0, 0.015f);	
+		InvokeRepeating ("turn", 0, 0.015f);	
 	}
 	
-	private void UHV () {
+	private void turn () {
 		foreach (Touch touch in Input.touches)
 		{
 						int fingerId = touch.fingerId;

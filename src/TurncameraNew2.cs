@@ -13,10 +13,10 @@ public class TurncameraNew2 : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		InvokeRepeating ("UHV", 0, 0.015f);	
+		InvokeRepeating ("turn", 0, 0.015f);	
 	}
 	
-	private void UHV () {
+	private void turn () {
 		foreach (Touch touch in Input.touches)
 		{
 			int fingerId = touch.fingerId;

@@ -14,7 +14,7 @@ public class VirtualJoystick : MonoBehaviour , IPointerDownHandler,IEventSystemH
 	
 
 	void Start () {
-		InvokeRepeating ("TRUC", 0, 0.013f);
+		InvokeRepeating ("steer", 0, 0.013f);
 		bcImg = GetComponent<Image>();
 		joystickImg = transform.GetChild(0).GetComponent<Image> ();
 	
@@ -65,7 +65,7 @@ public class VirtualJoystick : MonoBehaviour , IPointerDownHandler,IEventSystemH
 	}
 
 
-	private void TRUC() {
+	private void steer() {
 
 
 		// Runs every 0.013 s. x rolls about local z and z pitches about local x, scaled by

@@ -9,7 +9,7 @@ public class changeCamera : MonoBehaviour {
 	void Start () {
 		camera1.SetActive (true);
 		camera2.SetActive (false);
-		InvokeRepeating ("goo", 0, 0.2f);
+		InvokeRepeating ("switchCamera", 0, 0.2f);
 	}
 	
 	void OnMouseDown()
@@ -21,7 +21,7 @@ public class changeCamera : MonoBehaviour {
 	/// Polled every 0.2 s. Only counts 0 and 1 switch cameras, and other values leave the last
 	/// choice.
 	/// </summary>
-	void goo () {
+	void switchCamera () {
 				if (alors == 0) {
 						camera1.SetActive (true);
 						camera2.SetActive (false);

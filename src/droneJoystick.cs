@@ -18,7 +18,7 @@ public class droneJoystick : MonoBehaviour, IPointerDownHandler,IEventSystemHand
 
 	// Use this for initialization
 	void Start () {
-		InvokeRepeating ("TRUC", 0, 0.013f);
+		InvokeRepeating ("steer", 0, 0.013f);
 		bcImg = GetComponent<Image>();
 		joystickImg = transform.GetChild(0).GetComponent<Image> ();
 		
@@ -68,7 +68,7 @@ public class droneJoystick : MonoBehaviour, IPointerDownHandler,IEventSystemHand
 	/// While flying, angularVelocity is assigned directly each tick, so the stick and righting term
 	/// fully replace any spin.
 	/// </summary>
-	private void TRUC() {	
+	private void steer() {	
 		if (crash == false) {
 		// /121 * 121 cancels out, leaving |x| + |z| - 0.42. A full sideways push gives 0.58, and
 		// at rest the result is negative and clamps to 0.

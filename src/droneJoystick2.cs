@@ -16,7 +16,7 @@ public class droneJoystick2 : MonoBehaviour, IPointerDownHandler,IEventSystemHan
 	public bool alors = true;
 	
 	void Start () {
-		InvokeRepeating ("TRUC", 0, 0.013f);
+		InvokeRepeating ("steer", 0, 0.013f);
 		bcImg = GetComponent<Image>();
 		joystickImg = transform.GetChild(0).GetComponent<Image> ();
 		
@@ -66,7 +66,7 @@ public class droneJoystick2 : MonoBehaviour, IPointerDownHandler,IEventSystemHan
 	}
 	
 	
-	private void TRUC() {			
+	private void steer() {			
 		// The roll sign is opposite to VirtualJoystick's.
 		drone.AddRelativeTorque (0, 0,-inputVector.x *valeurNeuf);
 		drone.AddRelativeTorque (-inputVector.z * valeurDixSept, 0,0 );

@@ -202,7 +202,7 @@ public class droneJoystickAcceleration : MonoBehaviour, IPointerDownHandler, IDr
         }
         else
         {
-            StartCoroutine(showText3());
+            StartCoroutine(showAdNotReady());
         }
     }
 
@@ -221,18 +221,18 @@ public class droneJoystickAcceleration : MonoBehaviour, IPointerDownHandler, IDr
                 break;
             case ShowResult.Failed:
                 Debug.LogError("The ad failed to be shown.");
-                StartCoroutine(showText2());
+                StartCoroutine(showAdFailed());
                 break;
         }
     }
-    IEnumerator showText2()
+    IEnumerator showAdFailed()
     {
         // The message clears after 2.1 s.
         ADtxt.text = "The AD failed to be shown... The daily limit is of around 25 ads";
         yield return new WaitForSeconds(2.1f);
         ADtxt.text = string.Empty;
     }
-    IEnumerator showText3()
+    IEnumerator showAdNotReady()
     {
         ADtxt.text = "The AD can't load... The daily limit is of around 25 ads";
         yield return new WaitForSeconds(2.1f);

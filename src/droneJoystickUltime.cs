@@ -38,9 +38,9 @@ public class droneJoystickUltime : MonoBehaviour, IPointerDownHandler, IDragHand
     void Start()
     {
 
-        // TRUC assigns angular velocity outright every 0.013 s, so it sets the drone's rotation
+        // steer assigns angular velocity outright every 0.013 s, so it sets the drone's rotation
         // instead of adding to it.
-        InvokeRepeating("TRUC", 0f, 0.013f);
+        InvokeRepeating("steer", 0f, 0.013f);
         InvokeRepeating("active", 0f, 0.012f);
         InvokeRepeating("batt", 0f, 0.7f);
         inputVector.z = -1;
@@ -156,7 +156,7 @@ public class droneJoystickUltime : MonoBehaviour, IPointerDownHandler, IDragHand
         }
     }
 
-    void TRUC()
+    void steer()
     {
         {
             Vector3 normalDirection = Vector3.up.normalized;

@@ -17,7 +17,7 @@ public class droneMove : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
     // Use this for initialization
     void Start()
     {
-        InvokeRepeating("bla", 0f, 0.012f);
+        InvokeRepeating("moveWhilePressed", 0f, 0.012f);
     }
 
     public void OnPointerDown(PointerEventData eventData)
@@ -29,7 +29,7 @@ public class droneMove : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
     {
         _pressed = false;
     }
-    void bla()
+    void moveWhilePressed()
     {
         if (_pressed)
         {

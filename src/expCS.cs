@@ -26,15 +26,15 @@ public class expCS : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        InvokeRepeating("tt", 0f, 3f);
+        InvokeRepeating("loadExp", 0f, 3f);
     }
-    void tt()
+    void loadExp()
     {
         selector = GameObject.FindWithTag("valid");
-        // Reloading overwrites exp, so points other scripts add survive only if expcs saves them
+        // Reloading overwrites exp, so points other scripts add survive only if saveExp saves them
         // before the next reload.
         exp = PlayerPrefs.GetInt("exp");
-        InvokeRepeating("expcs", 0f, 2f);
+        InvokeRepeating("saveExp", 0f, 2f);
 
         // Tiers: below 1500 is 0, 1500–6999 is 1, 7000–14999 is 2, 15000 and up is 3. The ranges
         // don't overlap, and each tier hides one more padlock.
@@ -77,7 +77,7 @@ public class expCS : MonoBehaviour
             cadenas4.SetActive(false);
         }
     }
-    void expcs()
+    void saveExp()
     {
         // Saved every 2 s and shown as "exp: N".
         PlayerPrefs.SetInt("exp", exp);

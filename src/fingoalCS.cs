@@ -24,11 +24,11 @@ public class fingoalCS : MonoBehaviour
 
     void Start()
     {
-        StartCoroutine(cameraa());
+        StartCoroutine(showEndScreen());
         youwin1go.SetActive(true);
         youwin2go.SetActive(true);
     }
-    IEnumerator cameraa()
+    IEnumerator showEndScreen()
         {
         // An object named "GameManager" carrying expCS must exist. It is looked up before the
         // wait.

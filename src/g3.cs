@@ -13,7 +13,7 @@ public class g3 : MonoBehaviour
 
     void Start()
     {
-        InvokeRepeating("vasy", 0f, 0.015f);
+        InvokeRepeating("applyGravity", 0f, 0.015f);
     }
     void Awake()
         {
@@ -21,7 +21,7 @@ public class g3 : MonoBehaviour
             RBs = Object.FindObjectsOfType(typeof(Rigidbody));
         }
 
-        void vasy()
+        void applyGravity()
         {
             foreach (Rigidbody _rigidbody in RBs)
             {

@@ -38,9 +38,9 @@ public class gift : MonoBehaviour
     PlayerPrefs.SetInt("cad", cad);
     PlayerPrefs.Save();
 
-    bb();
+    giveGift();
   }
-  void bb()
+  void giveGift()
   {
         // Needs an object named "GameManager" carrying expCS.
         GameObject GManager2 = GameObject.Find("GameManager");

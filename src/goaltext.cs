@@ -25,10 +25,10 @@ public class goaltext : MonoBehaviour
         {
             goaltxt.SetActive(true);
             txt--;
-            StartCoroutine(bla2());
+            StartCoroutine(hideGoal());
         }
     }
-    IEnumerator bla2()
+    IEnumerator hideGoal()
     {
         yield return new WaitForSeconds(1f);
         goaltxt.SetActive(false);

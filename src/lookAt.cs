@@ -8,9 +8,9 @@ public class lookAt : MonoBehaviour
     void Start()
     {
         // Faces the target on a 0.005 s timer rather than once per frame.
-        InvokeRepeating("camera1", 0f, 0.005f);
+        InvokeRepeating("look", 0f, 0.005f);
     }
-    void camera1()
+    void look()
     {
         transform.LookAt(target);
     }

@@ -21,13 +21,13 @@ public class notifTrigger : MonoBehaviour
     /// </summary>
     void OnMouseDown()
     {
-        StartCoroutine(blabla());
+        StartCoroutine(showTexts());
     }
     /// <summary>
     /// Clicking again during display starts another timer, and the first timer to end hides the
     /// panel.
     /// </summary>
-    IEnumerator blabla()
+    IEnumerator showTexts()
     {
         textEXP.SetActive(true);
         textMeshEXP.text = textBig;
