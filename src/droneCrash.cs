@@ -13,11 +13,11 @@ public class droneCrash : MonoBehaviour {
 			signalTxt.SetActive(false);		
 	}
 
-	void OnCollisionEnter (Collision cooll) {
+	void OnCollisionEnter (Collision collision) {
 
 		// relativeVelocity is the closing speed of the two bodies, and only hits faster than
 		// crashCoeff end the flight.
-		if (cooll.relativeVelocity.magnitude > crashCoeff) {
+		if (collision.relativeVelocity.magnitude > crashCoeff) {
 			audioCrash.Play();
 			joystickAccel.GetComponent<droneJoystickAcceleration>().crash = true;
 			// The tilt stick's crash flag zeroes its spin and mutes its sound.
@@ -26,11 +26,11 @@ public class droneCrash : MonoBehaviour {
 			StartCoroutine(BackHome());
 		}
 	}
-	void OnTriggerEnter (Collider coolli) {
+	void OnTriggerEnter (Collider other) {
 		
 
 		// Water must be a trigger collider tagged "water".
-		if (coolli.gameObject.tag == "water") {
+		if (other.gameObject.tag == "water") {
 			audioFlotte.Play();
 			joystickAccel.GetComponent<droneJoystickAcceleration>().crash = true;
 			joystickMove.GetComponent<droneJoystick>().crash = true;

@@ -32,8 +32,8 @@ public class fingoalCS : MonoBehaviour
         {
         // An object named "GameManager" carrying expCS must exist. It is looked up before the
         // wait.
-        GameObject GManager = GameObject.Find("GameManager");
-        expCS jeuscript = GManager.GetComponent<expCS>();
+        GameObject gameManager = GameObject.Find("GameManager");
+        expCS jeuscript = gameManager.GetComponent<expCS>();
         yield return new WaitForSeconds(5);
         components.SetActive(false);
         camera2.orthographic = true;
@@ -61,8 +61,8 @@ public class fingoalCS : MonoBehaviour
         }
         private void HandleShowResult(ShowResult result)
         {
-        GameObject GManagerr = GameObject.Find("GameManager");
-        expCS jeuscript = GManagerr.GetComponent<expCS>();
+        GameObject gameManager = GameObject.Find("GameManager");
+        expCS jeuscript = gameManager.GetComponent<expCS>();
         switch (result)
             {
                 // Finished and skipped ads both pay 250.

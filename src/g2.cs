@@ -28,8 +28,8 @@ public class g2 : MonoBehaviour
 
         // Searches every object in the scene each physics step, leaving out the planet itself and
         // the listed objects, which were pulled above.
-        GameObject[] m_objects = FindObjectsOfType<GameObject>();
-        foreach (GameObject item in m_objects)
+        GameObject[] sceneObjects = FindObjectsOfType<GameObject>();
+        foreach (GameObject item in sceneObjects)
         {
             if (item.GetComponent<Rigidbody>() && item != planet && !objects.Contains(item))
             {

@@ -43,8 +43,8 @@ public class gift : MonoBehaviour
   void giveGift()
   {
         // Needs an object named "GameManager" carrying expCS.
-        GameObject GManager2 = GameObject.Find("GameManager");
-        expCS jeuscript = GManager2.GetComponent<expCS>();
+        GameObject gameManager = GameObject.Find("GameManager");
+        expCS jeuscript = gameManager.GetComponent<expCS>();
 
         if (gift1 == true)
     {
