@@ -10,7 +10,7 @@ public class MVTRB : MonoBehaviour
     /// </summary>
     public void OnPointerDown()
     {
-        Gameobject1.transform.Translate(new Vector3(0, 1, 0));
+        Gameobject1.transform.Translate(Vector3.up);
     }
 
     public void rotateGauche()
@@ -33,6 +33,6 @@ public class MVTRB : MonoBehaviour
     }
     public void Avancer()
             {
-        Gameobject1.transform.Translate(new Vector3(0, 1, 0));
+        Gameobject1.transform.Translate(Vector3.up);
     }
     }

@@ -75,9 +75,7 @@ public class droneJoystick : MonoBehaviour, IPointerDownHandler,IEventSystemHand
 		audioTourner.volume = (Mathf.Abs(inputVector.x) + Mathf.Abs(inputVector.z))/121 * 121 - 0.42f;
 		
 		audioTourner.pitch = 3.3f;
-			Vector3 v = Vector3.up.normalized;
-			// determine the torque vector in object space, and apply it
-			Vector3 targetUp = droneTR.transform.InverseTransformDirection(v);
+			Vector3 v = Vector3.up;
 		// Cross(up, world up) is the axis that rights the drone. Its length is the sine of the
 		// tilt, so the pull fades near level.
 		Vector3 torqueVector = Vector3.Cross(droneTR.up, v);

@@ -71,12 +71,11 @@ public class droneJoystick2 : MonoBehaviour, IPointerDownHandler,IEventSystemHan
 		drone.AddRelativeTorque (0, 0,-inputVector.x *valeurNeuf);
 		drone.AddRelativeTorque (-inputVector.z * valeurDixSept, 0,0 );
 		
-		Vector3 v = Vector3.up.normalized;
+		Vector3 v = Vector3.up;
 		// determine the torque vector in object space, and apply it
 		Vector3 targetUp = droneTR.transform.InverseTransformDirection(drone.angularVelocity);
 		// Logs the local angular velocity every 0.013 s.
 		Debug.Log (("local:" + targetUp));
-		float angle = Vector3.Angle(droneTR.up, v);
 		Vector3 torqueVector = Vector3.Cross(droneTR.up, v);
 		// Assigns only the righting term. For example, force 0.1 at 90° tilt gives 0.1 rad/s.
 		drone.angularVelocity = (torqueVector * force);

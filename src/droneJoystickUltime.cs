@@ -159,8 +159,7 @@ public class droneJoystickUltime : MonoBehaviour, IPointerDownHandler, IDragHand
     void steer()
     {
         {
-            Vector3 normalDirection = Vector3.up.normalized;
-            Vector3 targetDirection = droneTR.transform.InverseTransformDirection(normalDirection);
+            Vector3 normalDirection = Vector3.up;
             // This axis tips the drone back toward world up and is zero when the drone is upright.
             Vector3 torqueToPerform = Vector3.Cross(droneTR.up, normalDirection);
 

@@ -7,8 +7,7 @@ public class droneStabilisation : MonoBehaviour
         {
 
          // Straight up, so the righting torque is the same at every height.
-         Vector3 normalDirection = new Vector3(0 , 1 , 0);
-         float angleBetween = Vector3.Angle(transform.forward, normalDirection);
+         Vector3 normalDirection = Vector3.up;
          Vector3 torqueToPerform = Vector3.Cross(transform.up, normalDirection);
          
          GetComponent<Rigidbody>().AddTorque(torqueToPerform * force, ForceMode.Impulse);
