@@ -72,10 +72,9 @@ public class droneJoystick2 : MonoBehaviour, IPointerDownHandler,IEventSystemHan
 		drone.AddRelativeTorque (-inputVector.z * valeurDixSept, 0,0 );
 		
 		Vector3 v = Vector3.up;
-		// determine the torque vector in object space, and apply it
-		Vector3 targetUp = droneTR.transform.InverseTransformDirection(drone.angularVelocity);
+		Vector3 localAngularVelocity = droneTR.transform.InverseTransformDirection(drone.angularVelocity);
 		// Logs the local angular velocity every 0.013 s.
-		Debug.Log (("local:" + targetUp));
+		Debug.Log ("local:" + localAngularVelocity);
 		Vector3 torqueVector = Vector3.Cross(droneTR.up, v);
 		// Assigns only the righting term. For example, force 0.1 at 90° tilt gives 0.1 rad/s.
 		drone.angularVelocity = (torqueVector * force);
