@@ -75,10 +75,9 @@ public class droneJoystick : MonoBehaviour, IPointerDownHandler,IEventSystemHand
 		audioTourner.volume = (Mathf.Abs(inputVector.x) + Mathf.Abs(inputVector.z))/121 * 121 - 0.42f;
 		
 		audioTourner.pitch = 3.3f;
-			Vector3 v = Vector3.up;
 		// Cross(up, world up) is the axis that rights the drone. Its length is the sine of the
 		// tilt, so the pull fades near level.
-		Vector3 torqueVector = Vector3.Cross(droneTR.up, v);
+		Vector3 torqueVector = Vector3.Cross(droneTR.up, Vector3.up);
 			// x rolls about the drone's forward axis and z pitches about its right axis, each at
 			// up to 2 rad/s.
 			drone.angularVelocity =

@@ -71,11 +71,10 @@ public class droneJoystick2 : MonoBehaviour, IPointerDownHandler,IEventSystemHan
 		drone.AddRelativeTorque (0, 0,-inputVector.x *valeurNeuf);
 		drone.AddRelativeTorque (-inputVector.z * valeurDixSept, 0,0 );
 		
-		Vector3 v = Vector3.up;
 		Vector3 localAngularVelocity = droneTR.transform.InverseTransformDirection(drone.angularVelocity);
 		// Logs the local angular velocity every 0.013 s.
 		Debug.Log ("local:" + localAngularVelocity);
-		Vector3 torqueVector = Vector3.Cross(droneTR.up, v);
+		Vector3 torqueVector = Vector3.Cross(droneTR.up, Vector3.up);
 		// Assigns only the righting term. For example, force 0.1 at 90° tilt gives 0.1 rad/s.
 		drone.angularVelocity = (torqueVector * force);
 	}
